@@ -1,0 +1,4 @@
+namespace ObraVik
+{
+    public delegate void RALVENIXCameraDataDelegate(object sender, RALVENIXCameraDataArgs e);
+}

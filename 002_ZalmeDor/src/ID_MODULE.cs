@@ -1,0 +1,30 @@
+namespace ZalmeDor
+{
+    public enum ID_MODULE
+    {
+        ID_MO_TIMEOUT = 0,
+        ID_MO_ILLUMINATION_BRIGHT,
+        ID_MO_ILLUMINATION_AIMER_ENABLE,
+        ID_MO_POOR_QULITY_1D,
+        ID_MO_POOR_QULITY_PDF,
+        ID_MO_VERSION_INF
+    }
+
+    public enum ID_MODULE_OPTION
+    {
+        ID_MO_OPT_TIMEOUT = 0,
+        ID_MO_OPT_ILLUMINATION_BRIGHT,
+        ID_MO_OPT_ILLUMINATION_ENABLE,
+        ID_MO_OPT_AIMER_ENABLE,
+        ID_MO_OPT_POOR_QULITY_1D,
+        ID_MO_OPT_POOR_QULITY_PDF,
+        ID_MO_OPT_VERSION_INF
+    }
+
+    public enum ID_IMMUMINATION_BRIGHT_VALUE
+    {
+        ID_IMBRIGHT_LOW = 15,
+        ID_IMBRIGHT_MEDIUM = 50,
+        ID_IMBRIGHT_HIGH = 150
+    }
+}

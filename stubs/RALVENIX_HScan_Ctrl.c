@@ -105,8 +105,8 @@ static void *decode(void *number)
         *space++ = 0;
     else
         space = next_line + strlen(next_line);
-    type_len = strlen(next_line) < sizeof type ? strlen(next_line) : sizeof type;
-    data_len = strlen(space) < sizeof data ? strlen(space) : sizeof data;
+    type_len = strnlen(next_line, sizeof type);
+    data_len = strnlen(space, sizeof data);
     memcpy(type, next_line, type_len);
     memcpy(data, space, data_len);
     pthread_mutex_unlock(&lock);

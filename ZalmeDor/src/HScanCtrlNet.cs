@@ -191,7 +191,7 @@ namespace ZalmeDor
         public const int WM_USER = 0x0400;
         public const int WM_RALVENIX_SCAN_READ = WM_USER + 1000;
         public const int WM_HOTKEY = 0x0312;
-        private int n;
+        private int nKeyState;
         private HScanCtrlNet container;
         private bool bKeyFlag = true;
         public ScanMessageWindow(HScanCtrlNet container)
@@ -208,14 +208,14 @@ namespace ZalmeDor
             switch (msg.Msg)
             {
                 case WM_HOTKEY:
-                    n = LoWord(msg.LParam.ToInt32());
-                    if ((n == 0)&&(bKeyFlag == true))
+                    nKeyState = LoWord(msg.LParam.ToInt32());
+                    if ((nKeyState == 0)&&(bKeyFlag == true))
                     {
                         container.RALVENIX_Read_net();
                         bKeyFlag = false;
                     }
 
-                    if ((n == 0x1000)&&(bKeyFlag == false))
+                    if ((nKeyState == 0x1000)&&(bKeyFlag == false))
                     {
                         if(container.bSyncMode == false)
                         {
